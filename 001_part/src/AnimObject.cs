@@ -65,6 +65,7 @@ public class AnimObject : _TriggeredObject
 
     public void SetAnimDelayIncrement(float amount)
     {
+        animDelayIncrement = amount;
     }
 
     public void SetAnimSpeedFactor(float speedFactor)

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using MiniJSON;
 using Helpers;
-using Welderix.Util;
+using Robomodo.Util;
 
 [JSONSerializable]
 public class LiveTuning {

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Helpers;
+using Robomodo.Util;
 
 [System.Serializable]
 public class CollectibleSetup

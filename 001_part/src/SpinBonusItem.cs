@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Welderix.Util;
+using Robomodo.Util;
 
 public class SpinBonusItem : MonoBehaviour {
     private const string ICON_PREFIX = "icon_L_";
