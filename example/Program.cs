@@ -29,32 +29,9 @@ public static class Program
         return 1;
     }
 
-    /// <summary>
-    /// A new object, inactive so that its fields can be set before it wakes.
-    /// </summary>
-    static T Add<T>(string name) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        return go.AddComponent<T>();
-    }
-
-    static T Child<T>(Component parent, string name) where T : Component
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
-    }
-
     static void GameCircle(string[] clicks)
     {
-        AGSClient.SignedInPlayerId = "player-0001";
-        AGSClient.SignedInPlayerAlias = "RunnerOne";
-        GameObject scene = new GameObject("GameCircle");
-        scene.SetActive(false);
-        scene.AddComponent<GameCircleDemoSceneScript>();
-        scene.AddComponent<GameCircleManager>();
-        scene.SetActive(true);
+        GameObject scene = Scenes.GameCircle();
         EngineLoop.Frame();
         foreach (string label in clicks)
         {
@@ -77,78 +54,13 @@ public static class Program
         LiveTuning.DebugPrint();
     }
 
-    static void Managers(string[] clips, string[] effects)
-    {
-        AudioManager audio = Add<AudioManager>("AudioManager");
-        audio.sources = new AudioSource[] { audio.gameObject.AddComponent<AudioSource>(), audio.gameObject.AddComponent<AudioSource>(), audio.gameObject.AddComponent<AudioSource>() };
-        audio.clips = clips.Select(c => new AudioClip { name = c }).ToArray();
-        audio.gameObject.SetActive(true);
-
-        EffectsManager fx = Add<EffectsManager>("EffectsManager");
-        fx.effects = effects.Select(e => new GameObject(e).AddComponent<ParticleSystem>()).ToArray();
-        fx.cameraTransform = new GameObject("Camera").transform;
-        fx.cameraTransform.position = new Vector3(0, 3, -6);
-        fx.gameObject.SetActive(true);
-    }
-
-    static Spline[] Lanes(float length, float drop)
-    {
-        Spline[] lanes = new Spline[3];
-        for (int i = 0; i < 3; i++)
-        {
-            lanes[i] = new GameObject("Lane" + i).AddComponent<Spline>();
-            float x = (i - 1) * 2.5f;
-            lanes[i].nodes = new Vector3[] { new Vector3(x, 0, 0), new Vector3(x, -drop, length) };
-        }
-        return lanes;
-    }
-
-    static PlayerPhysics Player(bool breakMove)
-    {
-        PlayerController controller = Add<PlayerController>("Player");
-        controller.playerPhysics = controller.gameObject.AddComponent<PlayerPhysics>();
-        controller.playerPhysics.breakMove = breakMove;
-        controller.gameObject.SetActive(true);
-        return controller.playerPhysics;
-    }
-
-    static LevelObject Prefab(string name)
-    {
-        LevelObject prefab = Add<LevelObject>(name);
-        prefab.gameObject.AddComponent<BoxCollider>();
-        return prefab;
-    }
-
-    static Breakable AddBreakable(GameObject go)
-    {
-        go.AddComponent<BoxCollider>();
-        Breakable breakable = go.AddComponent<Breakable>();
-        breakable.mesh = Child<Renderer>(breakable, "Planks");
-        breakable.mesh2 = Child<Renderer>(breakable, "Splinters");
-        return breakable;
-    }
-
     static void Runner(bool reversed, bool breakMove)
     {
         LiveTuning.SetDefaultValues();
-        Managers(new[] { "breakable" }, new[] { "VFX_WoodenBreakable" });
-        Spline[] lanes = Lanes(500, 20);
-        PlayerPhysics player = Player(breakMove);
+        Spline[] lanes = Scenes.Lanes(500, 20);
+        PlayerPhysics player = Scenes.Player(breakMove);
+        Scenes.RunnerObjects();
 
-        ObjectManager objects = Add<ObjectManager>("ObjectManager");
-        objects.collectiblePrefab = Prefab("Coin");
-        LevelObject breakable = Prefab("BreakableFence");
-        AddBreakable(breakable.gameObject);
-        LevelObject swing = Prefab("SwingingLog");
-        Animation animation = swing.gameObject.AddComponent<Animation>();
-        animation.AddClip(new AnimationClip { name = "swing" }, "swing");
-        AnimObject animObject = swing.gameObject.AddComponent<AnimObject>();
-        animObject.objectAnim = new AnimObjectAnim { animDelay = 0.5f, animName = "swing", animBase = animation, hazardObj = AddBreakable(new GameObject("Log")) };
-        animObject.objectAnim.hazardObj.transform.parent = swing.transform;
-        objects.obstaclePrefabs = new LevelObject[] { Prefab("SlideBar"), Prefab("LaneWall"), breakable, swing };
-        objects.gameObject.SetActive(true);
-
-        RandomObstacles obstacles = Add<RandomObstacles>("Segment");
         ObstacleCombination linear = new ObstacleCombination { weight = 2, range = new Vector2(0.1f, 0.12f) };
         linear.obstacleSetups.Add(new ObstacleSetup { obstacle = ObjectManager.ObstacleType.BREAKABLE_2, lanes = ObjectManager.SegmentLane.LEFT | ObjectManager.SegmentLane.MIDDLE });
         linear.obstacleSetups.Add(new ObstacleSetup { obstacle = ObjectManager.ObstacleType.HAZARD_JUMP_2, lanes = ObjectManager.SegmentLane.RIGHT, splineOffset = 0.04f });
@@ -157,8 +69,7 @@ public static class Program
         arc.obstacleSetups.Add(new ObstacleSetup { obstacle = ObjectManager.ObstacleType.HAZARD_SLIDE_2, lanes = ObjectManager.SegmentLane.LEFT | ObjectManager.SegmentLane.MIDDLE | ObjectManager.SegmentLane.RIGHT });
         arc.obstacleSetups.Add(new ObstacleSetup { obstacle = ObjectManager.ObstacleType.HAZARD_LANE_2, lanes = ObjectManager.SegmentLane.LEFT | ObjectManager.SegmentLane.RIGHT, splineOffset = 0.03f });
         arc.collectibles = new CollectibleSetup { type = CollectibleSetup.LineType.ARC, amount = 5, lanes = ObjectManager.SegmentLane.MIDDLE, range = new Vector2(0.01f, 0.02f) };
-        obstacles.obstacleCombinations = new List<ObstacleCombination> { linear, arc };
-        obstacles.gameObject.SetActive(true);
+        RandomObstacles obstacles = Scenes.Segment(linear, arc);
 
         Console.WriteLine("spawning a " + (reversed ? "reversed " : "") + "segment");
         obstacles.SpawnObstacles(lanes, reversed);
@@ -210,22 +121,9 @@ public static class Program
         // A shot is a lane number, or "aim": the lane of a target in range, else the middle.
         string[] shots = args.Where(a => a == "aim" || (a.Length == 1 && char.IsDigit(a[0]))).ToArray();
 
-        Managers(new[] { "gestureanim" }, new[] { "VFX_TutorialSwipeLeft", "VFX_TutorialSwipeUp", "VFX_TutorialSwipeRight" });
-        Spline[] lanes = Lanes(300, 0);
-        PlayerPhysics player = Player(false);
-        ObjectManager objects = Add<ObjectManager>("ObjectManager");
-        Target target = Add<Target>("Target");
-        target.meshActive = Child<Renderer>(target, "Lit");
-        target.meshInactive = Child<Renderer>(target, "Unlit");
-        target.targetVFX1 = Child<ParticleSystem>(target, "HitBasic");
-        target.targetVFX2 = Child<ParticleSystem>(target, "HitRue");
-        target.targetVFX3 = Child<ParticleSystem>(target, "HitPrimrose");
-        target.targetVFX4 = Child<ParticleSystem>(target, "HitKatniss");
-        objects.targetPrefab = target;
-        objects.targetStandPrefab = Add<TargetStand>("TargetStand");
-        objects.gameObject.SetActive(true);
-        TargetManager manager = Add<TargetManager>("TargetManager");
-        manager.gameObject.SetActive(true);
+        Spline[] lanes = Scenes.Lanes(300, 0);
+        PlayerPhysics player = Scenes.Player(false);
+        TargetManager manager = Scenes.Targets();
         Action<PlayerPhysics.UpdateArrowMessage> onArrows = m => Console.WriteLine("  arrows: " + m.arrowType + " x" + m.count);
         MessageRouter.Instance.AddHandler(onArrows);
 
@@ -271,57 +169,17 @@ public static class Program
         return Array.FindIndex(lanes, l => Math.Abs(l.nodes[0].x - target.transform.position.x) < 0.01f);
     }
 
-    static RGUIButton Button(string name)
-    {
-        RGUIButton button = Add<RGUIButton>(name);
-        button.gameObject.AddComponent<BoxCollider>();
-        button.Background = Child<UISprite>(button, "Background");
-        button.Icon = Child<UISprite>(button, "Icon");
-        button.Label = Child<UILabel>(button, "Label");
-        button.Label.transform.localPosition = new Vector3(-240, 0, 0);
-        button.gameObject.SetActive(true);
-        return button;
-    }
-
     static void Spin(string[] args)
     {
         LiveTuning.SetDefaultValues();
         GameManager.SaveData.coins = args.Length > 2 ? int.Parse(args[2]) : 1000;
         PersistentData.Opponent = args.Contains("mp") ? "opponent-0001" : null;
-        Managers(new[] { "slotloop", "craft", "actionBonus" }, new string[0]);
-
-        UIManager ui = Add<UIManager>("UIManager");
-        ui.popup = new GameObject("Popup");
-        ui.popupTitle = Child<UILabel>(ui.popup.transform, "Title");
-        ui.popupMessage = Child<UILabel>(ui.popup.transform, "Message");
-        ui.popupConfirm = Child<BoxCollider>(ui.popup.transform, "Confirm").gameObject;
-        ui.popupCancel = Child<BoxCollider>(ui.popup.transform, "Cancel").gameObject;
-        ui.popupClose = Child<BoxCollider>(ui.popup.transform, "Close").gameObject;
-        ui.popup.SetActive(false);
-        ui.gameObject.SetActive(true);
-
-        SpinBonusItem item = Add<SpinBonusItem>("SpinBonusItem");
-        item.VFX = Child<ParticleSystem>(item, "SpinVFX");
-        item.UIExplosion = Child<ParticleSystem>(item, "UIExplosion");
-        item.BaseButton = Button("Base");
-        item.DescButton = Button("Desc");
-        item.UpgrButton = Button("Upgrade");
-        item.Rank1Button = Button("Rank1");
-        item.Rank2Button = Button("Rank2");
-        item.Rank3Button = Button("Rank3");
-        item.Rank4Button = Button("Rank4");
-        item.Rank5Button = Button("Rank5");
-        item.CurrentRankLabel = Child<UILabel>(item, "CurrentRank");
-        item.CurrentRankValueLabel = Child<UILabel>(item, "CurrentRankValue");
-        item.NextRankLabel = Child<UILabel>(item, "NextRank");
-        item.NextRankValueLabel = Child<UILabel>(item, "NextRankValue");
-        item.bonus = new ScoreBonus
+        SpinBonusItem item = Scenes.Spin(new ScoreBonus
         {
             Type = (ScoreBonus.BonusType)Enum.Parse(typeof(ScoreBonus.BonusType), args.Length > 0 ? args[0] : "ActionBonus"),
             Rank = args.Length > 1 ? int.Parse(args[1]) : 1
-        };
-        item.width = UIManager.RelativeSize.x - SpinBonusItem.PADDING * 4f;
-        item.gameObject.SetActive(true);
+        });
+        UIManager ui = UIManager.Instance;
         MessageRouter.Instance.AddHandler<AnalyticEventMessage>(m => Console.WriteLine("  analytics: " + m.Event.Name + " [" + string.Join(", ", m.Event.Values) + "]"));
 
         Console.WriteLine((PersistentData.Opponent == null ? "single-player" : "multiplayer") + " spin, coins " + GameManager.SaveData.GetCoins());
@@ -358,18 +216,7 @@ public static class Program
 
     static void Slider(string[] args)
     {
-        UIAlphanumericSlider slider = Add<UIAlphanumericSlider>("AlphanumericSlider");
-        slider.ItemPrefab = new GameObject("Letter").AddComponent<UILabel>();
-        slider.Grid = Child<UIGrid>(slider, "Grid");
-        slider.Grid.arrangement = UIGrid.Arrangement.Vertical;
-        slider.Slider = Child<UISlider>(slider, "Slider");
-        slider.Slider.gameObject.AddComponent<BoxCollider>();
-        slider.Slider.foreground = new GameObject("Foreground").transform;
-        slider.Slider.foreground.parent = slider.Slider.transform;
-        slider.BaseSprite = Child<UISprite>(slider, "Base");
-        slider.BaseSprite.transform.localScale = new Vector3(40, 270, 1);
-        slider.Background = Child<UISprite>(slider, "Background");
-        slider.gameObject.SetActive(true);
+        UIAlphanumericSlider slider = Scenes.Slider();
         EngineLoop.Frame();
 
         Transform grid = slider.Grid.transform;
