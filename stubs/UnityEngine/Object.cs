@@ -171,10 +171,6 @@ namespace UnityEngine
         internal bool destroyed;
         private bool _active;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
