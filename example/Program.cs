@@ -1,5 +1,5 @@
-// The host's part of the game: builds each scene in code as the scene file would, runs its frames
-// on the engine stand-in and delivers the user's clicks.
+// The host's part of the game: runs the scene that the command line names (built in Scenes.cs)
+// on the engine stand-in, delivers the user's clicks and prints what the scripts do.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -38,7 +38,7 @@ public static class Scenes
     /// <summary>
     /// The audio and effects managers, with every clip and effect that the scripts ask for.
     /// </summary>
-    public static void Managers()
+    static void Managers()
     {
         AudioManager audio = Add<AudioManager>("AudioManager");
         audio.sources = new AudioSource[] { audio.gameObject.AddComponent<AudioSource>(), audio.gameObject.AddComponent<AudioSource>(), audio.gameObject.AddComponent<AudioSource>() };
