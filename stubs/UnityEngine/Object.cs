@@ -258,9 +258,10 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName)
         {
-            foreach (MonoBehaviour behaviour in GetComponentsInChildren<MonoBehaviour>())
+            foreach (Component component in components.ToArray())
             {
-                if (behaviour.gameObject == this)
+                MonoBehaviour behaviour = component as MonoBehaviour;
+                if (behaviour != null)
                 {
                     behaviour.Call(methodName);
                 }
