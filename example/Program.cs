@@ -132,7 +132,7 @@ public static class Program
         Console.WriteLine(targets.Length + " targets" + (GameManager.SaveData.TutorialShooting ? " (tutorial)" : "") + ":");
         foreach (Target t in targets)
         {
-            Console.WriteLine("  lane " + LaneOf(lanes, t) + " at " + t.transform.position);
+            Console.WriteLine("  lane " + Scenes.LaneOf(lanes, t) + " at " + t.transform.position);
         }
 
         manager.EnableTargets(true);
@@ -152,7 +152,7 @@ public static class Program
             if (shot < shots.Length && Time.time >= 2f + shot - 0.001f)
             {
                 Target aimed = targets.FirstOrDefault(t => t.InRange);
-                int lane = shots[shot++] != "aim" ? int.Parse(shots[shot - 1]) : aimed == null ? 1 : LaneOf(lanes, aimed);
+                int lane = shots[shot++] != "aim" ? int.Parse(shots[shot - 1]) : aimed == null ? 1 : Scenes.LaneOf(lanes, aimed);
                 Console.WriteLine(string.Format("t={0:F2} shoot lane {1} with {2}", Time.time, lane, TargetManager.getArrowType()));
                 Console.WriteLine("  result " + manager.ShootTarget(lane) + ", arrows left " + manager.getNumArrows() + " " + TargetManager.getArrowType());
             }
@@ -162,11 +162,6 @@ public static class Program
         EngineLoop.Run(0.2f);
         MessageRouter.Instance.RemoveHandler(onArrows);
         Console.WriteLine("disabled: targets left " + Object.FindObjectsOfType<Target>().Length + ", stands left " + Object.FindObjectsOfType<TargetStand>().Length + ", tutorial " + GameManager.SaveData.TutorialShooting);
-    }
-
-    static int LaneOf(Spline[] lanes, Target target)
-    {
-        return Array.FindIndex(lanes, l => Math.Abs(l.nodes[0].x - target.transform.position.x) < 0.01f);
     }
 
     static void Spin(string[] args)

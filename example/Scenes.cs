@@ -146,6 +146,14 @@ public static class Scenes
         return manager;
     }
 
+    /// <summary>
+    /// The index of the lane that the target stands on.
+    /// </summary>
+    public static int LaneOf(Spline[] lanes, Target target)
+    {
+        return System.Array.FindIndex(lanes, l => System.Math.Abs(l.nodes[0].x - target.transform.position.x) < 0.01f);
+    }
+
     static RGUIButton Button(string name)
     {
         RGUIButton button = Add<RGUIButton>(name);

@@ -32,11 +32,6 @@ public class ArcheryTests : EngineTest
         return Object.FindObjectsOfType<Target>().OrderBy(t => t.transform.position.z).ToArray();
     }
 
-    private int LaneOf(Target target)
-    {
-        return Mathf.RoundToInt(target.transform.position.x / 2.5f) + 1;
-    }
-
     /// <summary>
     /// Puts the player 20 short of the target and runs frames until it is in range.
     /// </summary>
@@ -80,7 +75,7 @@ public class ArcheryTests : EngineTest
 
         AudioSource source = AudioManager.Instance.sources[(int)AudioManager.SourceType.USERINTERFACETRANSITION];
         Assert.Equal("gestureanim", source.clip.name);
-        ParticleSystem cue = EffectsManager.Instance.effects[1 + LaneOf(targets[0])];
+        ParticleSystem cue = EffectsManager.Instance.effects[1 + Scenes.LaneOf(lanes, targets[0])];
         Assert.True(cue.isPlaying);
         Assert.Equal(1.575f, cue.transform.position.z - EffectsManager.Instance.cameraTransform.position.z, 3);
         EngineLoop.Run(1f);
@@ -97,7 +92,7 @@ public class ArcheryTests : EngineTest
         manager.EnableTargets(true);
         Approach(targets[0]);
 
-        Assert.Equal(0, manager.ShootTarget(LaneOf(targets[0])));
+        Assert.Equal(0, manager.ShootTarget(Scenes.LaneOf(lanes, targets[0])));
 
         Assert.True(targets[0].targetVFX1.isPlaying);
         Assert.False(targets[0].Active || targets[0].meshActive.enabled);
@@ -113,9 +108,9 @@ public class ArcheryTests : EngineTest
         manager.EnableTargets(true);
 
         Approach(targets[0]);
-        Assert.Equal(3, manager.ShootTarget(LaneOf(targets[0])));
+        Assert.Equal(3, manager.ShootTarget(Scenes.LaneOf(lanes, targets[0])));
         Approach(targets[1]);
-        Assert.Equal(1, manager.ShootTarget(LaneOf(targets[1])));
+        Assert.Equal(1, manager.ShootTarget(Scenes.LaneOf(lanes, targets[1])));
 
         Assert.True(targets[0].targetVFX4.isPlaying && targets[1].targetVFX2.isPlaying);
         Assert.Equal(new[] { "Rue 2", "Rue 1" }, messages.Select(m => m.arrowType + " " + m.count));
@@ -128,7 +123,7 @@ public class ArcheryTests : EngineTest
         GameManager.SaveData.arrows[TargetManager.ArrowType.Primrose] = 1;
         Target[] targets = Initialize();
 
-        Assert.Equal(-1, manager.ShootTarget(LaneOf(targets[0])));
+        Assert.Equal(-1, manager.ShootTarget(Scenes.LaneOf(lanes, targets[0])));
 
         Assert.True(targets[0].Active);
         Assert.Equal(0, GameManager.SaveData.GetArrowCount(TargetManager.ArrowType.Primrose));
