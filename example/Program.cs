@@ -152,7 +152,8 @@ public static class Program
             if (shot < shots.Length && Time.time >= 2f + shot - 0.001f)
             {
                 Target aimed = targets.FirstOrDefault(t => t.InRange);
-                int lane = shots[shot++] != "aim" ? int.Parse(shots[shot - 1]) : aimed == null ? 1 : Scenes.LaneOf(lanes, aimed);
+                string next = shots[shot++];
+                int lane = next != "aim" ? int.Parse(next) : aimed == null ? 1 : Scenes.LaneOf(lanes, aimed);
                 Console.WriteLine(string.Format("t={0:F2} shoot lane {1} with {2}", Time.time, lane, TargetManager.getArrowType()));
                 Console.WriteLine("  result " + manager.ShootTarget(lane) + ", arrows left " + manager.getNumArrows() + " " + TargetManager.getArrowType());
             }
