@@ -626,7 +626,7 @@ public class LiveTuning {
 		
 		LT_MAGNET4_ATTRB_CRAFT_ELEMENT_1 = 210;
 		LT_MAGNET4_ATTRB_CRAFT_ELEMENT_2 = 105;
-		LT_MAGNET4_ATTRB_CRAFT_ELEMENT_3 = 10;
+		LT_MAGNET4_ATTRB_CRAFT_ELEMENT_3 = 70;
 		LT_MAGNET4_ATTRB_CRAFT_DELAY = 60*60*24;
 		
 		LT_MAGNET5_ATTRB_CRAFT_ELEMENT_1 = 330;
@@ -832,7 +832,7 @@ public class LiveTuning {
 		try
 		{
 	        // Load Cached Copy
-	        Stream tempCacheStream = File.Open(Path.Combine(Application.persistentDataPath, LT_CACHE_NAME), FileMode.Open);
+	        using Stream tempCacheStream = File.Open(Path.Combine(Application.persistentDataPath, LT_CACHE_NAME), FileMode.Open);
 			GameFormatter gFormatter = new GameFormatter();
 			string tempPlayerSaveData = (string)gFormatter.Deserialize(tempCacheStream);
 	        tempCacheStream.Close();
