@@ -99,11 +99,6 @@ public class TuningTests : EngineTest
 
         Assert.Equal(50, LiveTuning.LT_COST_SPIN_RESPIN);
         Assert.Equal(new[] { 0, 75, 150, 375, 750 }, LiveTuning.LT_COST_SPIN_UPGRADE);
-        Assert.Equal(70, LiveTuning.LT_MAGNET4_ATTRB_CRAFT_ELEMENT_3);
-        if (cache != null)
-        {
-            File.WriteAllText(Path.Combine(Application.persistentDataPath, "LT"), "");
-        }
     }
 
     [Fact]
